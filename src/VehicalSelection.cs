@@ -104,9 +104,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			// Unlock key is "V" + index + "L", so bus 2 gives "V2L". 0 means locked and 1 means
-			// bought. A missing key reads as 0.
-			ss = "V" + BusNumber + "L";
+			// Unlock key is "V" + (BusNumber + 1) + "L", as MainUtill seeds it: the second bus gives "V2L".
+			// 0 means locked and 1 means bought. A missing key reads as 0.
+			ss = "V" + (BusNumber + 1) + "L";
 
 			Lock.SetActive (false);
 			UnlockBtn.SetActive (false);
@@ -117,7 +117,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 			
@@ -138,7 +138,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -159,7 +159,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -182,7 +182,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -210,7 +210,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 			
@@ -231,7 +231,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -252,7 +252,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 				Lock.SetActive (true);
@@ -272,7 +272,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -293,7 +293,7 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + BusNumber + "L";
+			ss = "V" + (BusNumber + 1) + "L";
 
 			if (PlayerPrefs.GetInt (ss) == 0) {
 
@@ -335,7 +335,7 @@ public class VehicalSelection : MonoBehaviour {
 			// The sound is played by MainUtill's Update on the next frame.
 			MainUtill.PlayBuySound = true;
 
-				string unlockKey = "V" + BusNumber + "L";
+				string unlockKey = "V" + (BusNumber + 1) + "L";
 				PlayerPrefs.SetInt (unlockKey, 1);
 
 				userCoin.text = playercoins.ToString ();
