@@ -146,7 +146,11 @@ public static class MenuScene {
 	/// One line for each shown screen: its shown objects, texts in quotes and disabled buttons.
 	/// </summary>
 	public static string Screen () {
-		return string.Concat (root.transform.children.Where (t => t.gameObject.activeSelf).Select (t => Describe (t.gameObject) + "\n"));
+		return string.Concat (DescribeShownChildren (root).Select (line => line + "\n"));
+	}
+
+	static string[] DescribeShownChildren (GameObject go) {
+		return go.transform.children.Where (t => t.gameObject.activeSelf).Select (t => Describe (t.gameObject)).ToArray ();
 	}
 
 	static string Describe (GameObject go) {
@@ -157,7 +161,7 @@ public static class MenuScene {
 			s += " \"" + text.text + "\"";
 		if (button != null && !button.enabled)
 			s += " [disabled]";
-		string[] shown = go.transform.children.Where (t => t.gameObject.activeSelf).Select (t => Describe (t.gameObject)).ToArray ();
+		string[] shown = DescribeShownChildren (go);
 		return shown.Length == 0 ? s : s + " (" + string.Join (", ", shown) + ")";
 	}
 
