@@ -38,7 +38,7 @@ public class LevelSelection : MonoBehaviour {
 		userCoin.text = PlayerCoin.ToString ();
 
 		for (int i=0; i <Buttons.Length; i++) {
-			LeanTween.scale (Buttons [i], new Vector3 (0, 0, 0), .2f);
+			Buttons [i].transform.localScale = new Vector3 (0, 0, 0);
 		}
 		for (int i=0; i <Buttons.Length; i++) {
 			LeanTween.scale (Buttons [i], new Vector3 (0.75f, 0.75f, 0.75f), .2f);
@@ -99,7 +99,7 @@ public class LevelSelection : MonoBehaviour {
 		Current.SetActive (false);
 		// The overlay must be active again before its fade tween can show it over the switch.
 		BlackScreen.SetActive (true);
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 255.0f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 1.0f, 0.25f);
 		Next.SetActive (true);
 
 
@@ -110,7 +110,7 @@ public class LevelSelection : MonoBehaviour {
 		
 		Current.SetActive(false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255.0f,0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1.0f,0.25f);
 		Back.SetActive(true);
 
 

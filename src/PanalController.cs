@@ -35,7 +35,7 @@ public class PanalController : MonoBehaviour {
 	public void OnClickNext ()
 	{
 		BlackScreen.SetActive (true);
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 255.0f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 1.0f, 0.25f);
 		Next.SetActive (true);
 		// Current stays active 0.1 s after Next is shown, unlike the other screens, which hide it
 		// at once.

@@ -76,7 +76,7 @@ public class VehicalSelection : MonoBehaviour {
 		PlayerPrefs.SetInt ("VS", BusNumber);
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 255.0f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 1.0f, 0.25f);
 			Next.SetActive (true);
 	}
 		
@@ -84,7 +84,7 @@ public class VehicalSelection : MonoBehaviour {
 	{
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 255.0f, 0.25f);
+		LeanTween.alpha (BlackScreen.GetComponent<RectTransform> (), 1.0f, 0.25f);
 		Back.SetActive(true);
 	}
 
