@@ -335,8 +335,7 @@ public class VehicalSelection : MonoBehaviour {
 			// The sound is played by MainUtill's Update on the next frame.
 			MainUtill.PlayBuySound = true;
 
-				string unlockKey = "V" + (BusNumber + 1) + "L";
-				PlayerPrefs.SetInt (unlockKey, 1);
+				PlayerPrefs.SetInt ("V" + (BusNumber + 1) + "L", 1);
 
 				userCoin.text = playercoins.ToString ();
 
