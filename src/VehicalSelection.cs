@@ -21,7 +21,7 @@ public class VehicalSelection : MonoBehaviour {
 	public GameObject Back;
 	public GameObject BlackScreen;
 	public GameObject insufficent;
-	string ss = "";
+	string unlockKey = "";
 	/// <summary>
 	/// Starts at 0. Only Busues[BusNumber] is toggled, so the scene must open with bus 0 the only
 	/// one shown.
@@ -106,7 +106,7 @@ public class VehicalSelection : MonoBehaviour {
 
 			// Unlock key is "V" + (BusNumber + 1) + "L", as MainUtill seeds it: the second bus gives "V2L".
 			// 0 means locked and 1 means bought. A missing key reads as 0.
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
 			Lock.SetActive (false);
 			UnlockBtn.SetActive (false);
@@ -117,9 +117,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 			
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -138,9 +138,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -159,9 +159,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -182,9 +182,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber--;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -210,9 +210,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 			
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -231,9 +231,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -252,9 +252,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 
@@ -272,9 +272,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
@@ -293,9 +293,9 @@ public class VehicalSelection : MonoBehaviour {
 			BusNumber++;
 			Busues [BusNumber].SetActive (true);
 
-			ss = "V" + (BusNumber + 1) + "L";
+			unlockKey = "V" + (BusNumber + 1) + "L";
 
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			if (PlayerPrefs.GetInt (unlockKey) == 0) {
 
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
